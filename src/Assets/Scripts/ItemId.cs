@@ -1,0 +1,6 @@
+public enum ItemId
+{
+    item1 = 0,
+    item2 = 1,
+    item3 = 2,
+}

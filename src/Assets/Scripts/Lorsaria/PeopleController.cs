@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class PeopleController : MonoBehaviour
+{
+    void Start()
+    {
+    }
+
+    void Update()
+    {
+    }
+}
