@@ -182,16 +182,17 @@ public class GameTests
     public void RankingListsTheRunnersInRaceOrder()
     {
         Open("2");
-        var inGame = Find<InGame>();
-        Do("wait 2.5");
-        Assert.Equal(new[] { "Red", "Player", "Green", "Blue" }, Array.ConvertAll(inGame.namesTxt, t => t.text));
-        Assert.Equal(new[] { 2, 1, 3, 4 }, Array.ConvertAll(Runners, Rank));
-
+        Do("wait 0.1");
         foreach (var (name, x) in new[] { ("Player", 10f), ("Red", -15f), ("Green", 5f), ("Blue", -5f) })
             Obj(name).position = new Vector3(x, 1, Obj(name).position.z);
         Do("wait 0.05");
-        Assert.Equal(new[] { "Player", "Green", "Blue", "Red" }, Array.ConvertAll(inGame.namesTxt, t => t.text));
+        Assert.Equal(new[] { "Player", "Green", "Blue", "Red" }, Array.ConvertAll(Find<InGame>().namesTxt, t => t.text));
         Assert.Equal(new[] { 1, 4, 2, 3 }, Array.ConvertAll(Runners, Rank));
+
+        Open("2");
+        Do("wait 8");
+        Assert.Equal(new[] { "Red", "Green", "Player", "Blue" }, Array.ConvertAll(Find<InGame>().namesTxt, t => t.text));
+        Assert.Equal(new[] { 3, 1, 2, 4 }, Array.ConvertAll(Runners, Rank));
     }
 
     [Fact]
