@@ -132,7 +132,7 @@ public class GameTests
         Open("2");
         var player = Find<PlayerController>();
         Do("wait 0.3");
-        Assert.True(player.transform.position.x > -18 && Obj("RunEffect") != null);
+        Assert.True(player.transform.position.x > -18 && player.runEffect.gameObject.activeInHierarchy);
         Assert.Equal("Running", player.GetComponent<Animator>().lastTrigger);
         Do("press Pause", "press Resume");
         Assert.True(player.verticalVelocity < 0);
