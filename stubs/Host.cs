@@ -94,8 +94,6 @@ namespace UnityEngine
                 NextScene = null;
                 Load(scene);
             }
-            Input.mouseDown = PointerOverButton = false;
-            Input.keyDown = null;
         }
 
         static List<MonoBehaviour> Behaviours() =>
@@ -118,9 +116,9 @@ namespace UnityEngine
         // Unity's messages: a method found by name, private or not, called where the behaviour has one.
         internal static object Call(MonoBehaviour b, string name, object argument)
         {
-            var key = (b.GetType(), name);
-            if (!methods.TryGetValue(key, out var method))
-                methods[key] = method = b.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+            var id = (b.GetType(), name);
+            if (!methods.TryGetValue(id, out var method))
+                methods[id] = method = b.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
                     .FirstOrDefault(m => m.Name == name);
             if (method == null) return null;
             return method.Invoke(b, method.GetParameters().Length == 1 ? new[] { argument } : null);
