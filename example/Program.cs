@@ -55,14 +55,14 @@ public static class Program
     static void Press(string name)
     {
         var flags = BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly;
-        var behaviour = Behaviours().FirstOrDefault(b => b.GetType().GetMethod(name, flags) != null);
+        var (behaviour, method) = Behaviours().Select(b => (b, b.GetType().GetMethod(name, flags))).FirstOrDefault(p => p.Item2 != null);
         if (behaviour == null)
         {
             Console.WriteLine($"no button {name} here");
             return;
         }
         Host.Click(true);
-        Host.Later(() => behaviour.GetType().GetMethod(name, flags).Invoke(behaviour, null));
+        Host.Later(() => method.Invoke(behaviour, null));
         Host.Step(Frame);
     }
 

@@ -65,15 +65,15 @@ namespace UnityEngine
             (Input.mouseDown, PointerOverButton, Input.keyDown) = (click, click && clickOverButton, key);
             (click, key) = (false, null);
 
-            foreach (var b in Behaviours().Where(b => !b.awoken))
+            foreach (var b in Active<MonoBehaviour>().Where(b => !b.awoken))
             {
                 b.awoken = true;
                 Call(b, "Awake", null);
             }
-            foreach (var b in Behaviours().Where(b => !b.started))
+            foreach (var b in Active<MonoBehaviour>().Where(b => !b.started))
                 if (Runs(b)) { b.started = true; Call(b, "Start", null); }
             foreach (var message in new[] { "Update", "FixedUpdate" })
-                foreach (var b in Behaviours())
+                foreach (var b in Active<MonoBehaviour>())
                     if (b.started && Runs(b)) Call(b, message, null);
 
             foreach (var routine in Routines.ToList())
@@ -96,8 +96,9 @@ namespace UnityEngine
             }
         }
 
-        static List<MonoBehaviour> Behaviours() =>
-            Live.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
+        // The components of type T on active objects, in creation order.
+        internal static List<T> Active<T>() =>
+            Live.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().ToList();
 
         static bool Runs(MonoBehaviour b) => b && b.enabled && b.gameObject.activeInHierarchy;
 

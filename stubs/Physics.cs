@@ -43,7 +43,7 @@ namespace UnityEngine
             transform.position += motion;
             isGrounded = false;
             var hits = new List<ControllerColliderHit>();
-            foreach (var other in Physics.Colliders().Where(c => c != this && !c.isTrigger))
+            foreach (var other in Host.Active<Collider>().Where(c => c != this && !c.isTrigger))
             {
                 var push = other.WayOut(this);
                 if (push.magnitude == 0) continue;
@@ -53,7 +53,7 @@ namespace UnityEngine
             }
             foreach (var hit in hits)
                 Host.Send(gameObject, "OnControllerColliderHit", hit);
-            foreach (var trigger in Physics.Colliders().Where(c => c.isTrigger))
+            foreach (var trigger in Host.Active<Collider>().Where(c => c.isTrigger))
             {
                 if (trigger.WayOut(this).magnitude == 0) inside.Remove(trigger);
                 else if (inside.Add(trigger)) Host.Send(trigger.gameObject, "OnTriggerEnter", this);
@@ -75,15 +75,12 @@ namespace UnityEngine
 
     public static class Physics
     {
-        internal static IEnumerable<Collider> Colliders() =>
-            Host.Live.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<Collider>().ToList();
-
         // The nearest solid box the ray meets within maxDistance, leaving out a box that holds the origin.
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
         {
             hitInfo = default;
             direction.Normalize();
-            foreach (var box in Colliders().Where(c => !c.isTrigger))
+            foreach (var box in Host.Active<Collider>().Where(c => !c.isTrigger))
             {
                 float near = 0, far = maxDistance;
                 bool holdsOrigin = true;

@@ -12,8 +12,7 @@ namespace UnityEngine
         public virtual string name { get; set; }
         public static implicit operator bool(Object o) => o is not null && !o.destroyed;
         public static void Destroy(Object o) => Host.Doomed.Add(o);
-        public static T FindObjectOfType<T>() where T : Component =>
-            Host.Live.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().FirstOrDefault();
+        public static T FindObjectOfType<T>() where T : Component => Host.Active<T>().FirstOrDefault();
     }
 
     public sealed class GameObject : Object
