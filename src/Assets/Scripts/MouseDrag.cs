@@ -17,7 +17,7 @@ public class MouseDrag : MonoBehaviour,IBeginDragHandler, IDragHandler, IEndDrag
     }
     //获取鼠标偏移位置
     Vector3 pos;
-    Vector3 office;
+    Vector3 lastMousePosition;
     IEnumerator PosUpdate()
     {
         while (true) 
@@ -26,9 +26,9 @@ public class MouseDrag : MonoBehaviour,IBeginDragHandler, IDragHandler, IEndDrag
             {
                 if (_isMouseDown) 
                 {
-                    pos = office - Input.mousePosition;
+                    pos = lastMousePosition - Input.mousePosition;
                 }
-                office = Input.mousePosition;
+                lastMousePosition = Input.mousePosition;
             }
             yield return null;
         }
