@@ -80,18 +80,18 @@ public class GameManager : MonoBehaviour
         float d =  players[3].GetComponent<AIController>().distanceTravalled;
         
 
-        float max = Mathf.Min(a, b, c, d);
-        if (max == a)
+        float min = Mathf.Min(a, b, c, d);
+        if (min == a)
         {
             a = 4;
             ig.d = players[0].name;
-            max = Mathf.Min(b, c, d);
-            if (max == b)
+            min = Mathf.Min(b, c, d);
+            if (min == b)
             {
                 b = 3;
                 ig.c = players[1].name;
-                max = Mathf.Min(c, d);
-                if (max == c)
+                min = Mathf.Min(c, d);
+                if (min == c)
                 {
                     c = 2;
                     d = 1;
@@ -109,12 +109,12 @@ public class GameManager : MonoBehaviour
                 }
 
             }
-            if (max == c)
+            if (min == c)
             {
                 c = 3;
                 ig.c = players[2].name;
-                max = Mathf.Min(b, d);
-                if (max == b)
+                min = Mathf.Min(b, d);
+                if (min == b)
                 {
                     b = 2;
                     d = 1;
@@ -129,12 +129,12 @@ public class GameManager : MonoBehaviour
                     ig.a = players[1].name;
                 }
             }
-            if (max == d)
+            if (min == d)
             {
                 d = 3;
                 ig.c = players[3].name;
-                max = Mathf.Min(b, c);
-                if (max == b)
+                min = Mathf.Min(b, c);
+                if (min == b)
                 {
                     b = 2;
                     c = 1;
@@ -151,17 +151,17 @@ public class GameManager : MonoBehaviour
             }
 
         }
-        if (max == b)
+        if (min == b)
         {
             b = 4;
             ig.d = players[1].name;
-            max = Mathf.Min(a, c, d);
-            if (max == a)
+            min = Mathf.Min(a, c, d);
+            if (min == a)
             {
                 a = 3;
                 ig.c = players[0].name;
-                max = Mathf.Min(c, d);
-                if (max == c)
+                min = Mathf.Min(c, d);
+                if (min == c)
                 {
                     c = 2;
                     d = 1;
@@ -178,12 +178,12 @@ public class GameManager : MonoBehaviour
 
                 }
             }
-            if (max == c)
+            if (min == c)
             {
                 c = 3;
                 ig.c = players[2].name;
-                max = Mathf.Min(a, d);
-                if (max == a)
+                min = Mathf.Min(a, d);
+                if (min == a)
                 {
                     a = 2;
                     d = 1;
@@ -198,12 +198,12 @@ public class GameManager : MonoBehaviour
                     ig.a = players[0].name;
                 }
             }
-            if (max == d)
+            if (min == d)
             {
                 d = 3;
                 ig.c = players[3].name;
-                max = Mathf.Min(a, c);
-                if (max == a)
+                min = Mathf.Min(a, c);
+                if (min == a)
                 {
                     a = 2;
                     c = 1;
@@ -220,17 +220,17 @@ public class GameManager : MonoBehaviour
             }
         }
 
-        if (max == c)
+        if (min == c)
         {
             c = 4;
             ig.d = players[2].name;
-            max = Mathf.Min(a, b, d);
-            if (max == a)
+            min = Mathf.Min(a, b, d);
+            if (min == a)
             {
                 a = 3;
                 ig.c = players[0].name;
-                max = Mathf.Min(b, d);
-                if (max == b)
+                min = Mathf.Min(b, d);
+                if (min == b)
                 {
                     b = 2;
                     d = 1;
@@ -247,12 +247,12 @@ public class GameManager : MonoBehaviour
                     ig.a = players[1].name;
                 }
             }
-            if (max == b)
+            if (min == b)
             {
                 b = 3;
                 ig.c = players[1].name;
-                max = Mathf.Min(a, d);
-                if (max == a)
+                min = Mathf.Min(a, d);
+                if (min == a)
                 {
                     a = 2;
                     d = 1;
@@ -267,12 +267,12 @@ public class GameManager : MonoBehaviour
                     ig.a = players[0].name;
                 }
             }
-            if (max == d)
+            if (min == d)
             {
                 d = 3;
                 ig.c = players[3].name;
-                max = Mathf.Min(a, b);
-                if (max == a)
+                min = Mathf.Min(a, b);
+                if (min == a)
                 {
                     a = 2;
                     b = 1;
@@ -290,17 +290,17 @@ public class GameManager : MonoBehaviour
 
         }
 
-        if (max == d)
+        if (min == d)
         {
             d = 4;
             ig.d = players[3].name;
-            max = Mathf.Min(a, b, c);
-            if (max == a)
+            min = Mathf.Min(a, b, c);
+            if (min == a)
             {
                 a = 3;
                 ig.c = players[0].name;
-                max = Mathf.Min(b, c);
-                if (max == b)
+                min = Mathf.Min(b, c);
+                if (min == b)
                 {
                     b = 2;
                     c = 1;
@@ -317,12 +317,12 @@ public class GameManager : MonoBehaviour
 
                 }
             }
-            if (max == b)
+            if (min == b)
             {
                 b = 3;
                 ig.c = players[1].name;
-                max = Mathf.Min(a, c);
-                if (max == a)
+                min = Mathf.Min(a, c);
+                if (min == a)
                 {
                     a = 2;
                     c = 1;
@@ -337,12 +337,12 @@ public class GameManager : MonoBehaviour
                     ig.a = players[0].name;
                 }
             }
-            if (max == c)
+            if (min == c)
             {
                 c = 3;
                 ig.c = players[2].name;
-                max = Mathf.Min(a, b);
-                if (max == a)
+                min = Mathf.Min(a, b);
+                if (min == a)
                 {
                     a = 2;
                     b = 1;
